@@ -120,10 +120,12 @@ public class GameManagerScript : MonoBehaviour
         if (KrakenHealth <= SwitchToPhase3AtThisHealth)
         {
             Debug.Log("TO PHASE 3");
+            GoToPhase3Scene();
         }
         else if (KrakenHealth <= SwitchToPhase2AtThisHealth)
         {
             Debug.Log("TO PHASE 2");
+            GoToPhase2Scene();
         }
     }
 
@@ -138,7 +140,7 @@ public class GameManagerScript : MonoBehaviour
 
     public void KrakenTakeDamageFromHarpoon()
     {
-        KrakenHealth -= 150;
+        KrakenHealth -= DamageDealtByHarpoon;
         Debug.Log(KrakenHealth);
     }
 

@@ -89,6 +89,8 @@ public class KrakenPhase2point5 : MonoBehaviour
     }
     public void SpawnTentacle()
     {
+        Vector3 TentacleSpawn = PossibleTentacleSpawn[UnityEngine.Random.Range(0, 4)].transform.position;
+        Instantiate(TentacleAttack, TentacleSpawn, Quaternion.identity);
     }
     public void SpawnEnemies()
     {

@@ -90,7 +90,8 @@ public class WavesSection3 : MonoBehaviour
     }
     public void SpawnTentacle()
     {
-        
+        Vector3 TentacleSpawn = PossibleTentacleSpawn[Random.Range(0, 4)].transform.position;
+        Instantiate(TentacleAttack, TentacleSpawn, Quaternion.identity);
     }
     public void SpawnEnemies()
     {
