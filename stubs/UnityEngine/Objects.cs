@@ -30,9 +30,9 @@ namespace UnityEngine
             copy.transform.parent = parent;
             foreach (Component c in original.components.Skip(1))
             {
-                var field = (Component)c.MemberwiseClone();
-                field.gameObject = copy;
-                copy.components.Add(field);
+                var copied = (Component)c.MemberwiseClone();
+                copied.gameObject = copy;
+                copy.components.Add(copied);
             }
             foreach (Transform child in original.transform.children) Copy(child.gameObject, copy.transform, offset);
             return copy;
