@@ -69,7 +69,7 @@ namespace UnityEngine
             Input.down.Clear();
         }
 
-        static IEnumerable<MonoBehaviour> Behaviours() => objects.SelectMany(o => o.components).OfType<MonoBehaviour>();
+        static IEnumerable<MonoBehaviour> Behaviours() => Object.FindObjectsOfType<MonoBehaviour>();
 
         static int Frames(float seconds) => Math.Max(1, (int)Math.Round(seconds * 60));
 
@@ -89,10 +89,10 @@ namespace UnityEngine
         /// <summary>Two boxes that begin to overlap each get OnTriggerEnter2D if either is a trigger, else OnCollisionEnter2D.</summary>
         static void Contacts()
         {
-            List<BoxCollider2D> boxes = objects.SelectMany(o => o.components).OfType<BoxCollider2D>().ToList();
+            BoxCollider2D[] boxes = Object.FindObjectsOfType<BoxCollider2D>();
             var now = new HashSet<(BoxCollider2D, BoxCollider2D)>();
-            for (int i = 0; i < boxes.Count; i++)
-                for (int j = i + 1; j < boxes.Count; j++)
+            for (int i = 0; i < boxes.Length; i++)
+                for (int j = i + 1; j < boxes.Length; j++)
                 {
                     BoxCollider2D a = boxes[i], b = boxes[j];
                     Vector3 d = a.transform.position - b.transform.position;
