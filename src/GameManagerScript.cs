@@ -55,7 +55,7 @@ public class GameManagerScript : MonoBehaviour
         {
             player.GetComponent<SpriteRenderer>().sprite = ShipSprites[2];
         }
-        else if (ShipDurability < 500)
+        else if (ShipDurability <= 500)
         {
             player.GetComponent<SpriteRenderer>().sprite = ShipSprites[3];
         }

@@ -258,7 +258,7 @@ public class GameTests
     public void ShipSpriteFollowsDurabilityAndZeroLoses()
     {
         Quiet("Phase1");
-        foreach ((int durability, string sprite) in new[] { (1501, "ships_0"), (1500, "ships_1"), (1001, "ships_1"), (1000, "ships_2"), (500, "ships_2"), (499, "ships_3"), (1, "ships_3") })
+        foreach ((int durability, string sprite) in new[] { (1501, "ships_0"), (1500, "ships_1"), (1001, "ships_1"), (1000, "ships_2"), (500, "ships_3"), (499, "ships_3"), (1, "ships_3") })
         {
             Manager.ShipDurability = durability;
             Engine.Frame();
