@@ -46,7 +46,7 @@ public class FireHarpoon : MonoBehaviour
             direction.Normalize();
             // Subtracting 90 degrees points the sprite's up axis along the aim direction.
             Quaternion rotationQuat = Quaternion.Euler(0,0, Mathf.Atan2(direction.y, direction.x) * Mathf.Rad2Deg - 90);
-            GameObject bullet = Instantiate(Harpoon, HarpoonSpawn.transform.position, rotationQuat) as GameObject;
+            Instantiate(Harpoon, HarpoonSpawn.transform.position, rotationQuat);
             CanFire = false;
             cooldown = 0;
         }

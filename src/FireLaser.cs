@@ -30,6 +30,6 @@ public class FireLaser : MonoBehaviour
 
     void Fire()
     {
-        GameObject bullet = Instantiate(laserPrefab, laserSpawn.position, laserSpawn.rotation) as GameObject;
+        Instantiate(laserPrefab, laserSpawn.position, laserSpawn.rotation);
     }
 }

@@ -86,6 +86,6 @@ public class KrakenPhase2Script : MonoBehaviour
         // Uses indices 0 to 3, so PossibleTentacleSpawn needs at least four entries; any extras
         // are never picked.
         Vector3 TentacleSpawn = PossibleTentacleSpawn[UnityEngine.Random.Range(0, 4)].transform.position;
-        GameObject fish = Instantiate(TentacleAttack, TentacleSpawn, Quaternion.identity) as GameObject;
+        Instantiate(TentacleAttack, TentacleSpawn, Quaternion.identity);
     }
 }

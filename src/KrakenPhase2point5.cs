@@ -97,8 +97,8 @@ public class KrakenPhase2point5 : MonoBehaviour
         // Each enemy picks a spawn index 0 to 3 on its own, so both can appear at the same point;
         // PossibleEnemySpawn needs at least four entries.
         Vector3 SeahorseSpawn = PossibleEnemySpawn[UnityEngine.Random.Range(0, 4)].transform.position;
-        GameObject seahorse = Instantiate(SeahorseEnemy, SeahorseSpawn, Quaternion.identity) as GameObject;
+        Instantiate(SeahorseEnemy, SeahorseSpawn, Quaternion.identity);
         Vector3 BashFishSpawn = PossibleEnemySpawn[UnityEngine.Random.Range(0, 4)].transform.position;
-        GameObject bashfish = Instantiate(BashFishEnemy, BashFishSpawn, Quaternion.identity) as GameObject;
+        Instantiate(BashFishEnemy, BashFishSpawn, Quaternion.identity);
     }
 }
