@@ -14,8 +14,6 @@ public class BashFishRotation : MonoBehaviour
     {
         player = GameObject.Find("Player");
 
-        Vector3 mousePos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-
         direction = player.transform.position - this.gameObject.transform.position;
         direction.Normalize();
         // Atan2 gives the angle from +x; adding 90 degrees lines the sprite's own facing axis up

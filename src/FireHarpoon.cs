@@ -42,7 +42,7 @@ public class FireHarpoon : MonoBehaviour
     void CheckInput()
     {
         if (Input.GetMouseButton(0) && CanFire) {
-            Vector2 direction = (Vector2)(MousePosition - gameObject.transform.position);
+            Vector2 direction = MousePosition - gameObject.transform.position;
             direction.Normalize();
             // Subtracting 90 degrees points the sprite's up axis along the aim direction.
             Quaternion rotationQuat = Quaternion.Euler(0,0, Mathf.Atan2(direction.y, direction.x) * Mathf.Rad2Deg - 90);

@@ -5,8 +5,6 @@ public class ToWin : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        GameObject player;
-        player = GameObject.FindWithTag("Player");
     }
 
     // Update is called once per frame

@@ -74,8 +74,6 @@ namespace UnityEngine
 
         public static GameObject Find(string name) => Engine.objects.FirstOrDefault(o => o.name == name);
 
-        public static GameObject FindWithTag(string tag) => Engine.objects.FirstOrDefault(o => o.tag == tag);
-
         internal void Message(string method, params object[] args)
         {
             foreach (MonoBehaviour behaviour in components.OfType<MonoBehaviour>().ToList()) Engine.Call(behaviour, method, args);
